@@ -18,7 +18,7 @@ namespace TestEngineCS
 
         private void Validate(TextBox textBoxControl)
         {
-            System.Text.RegularExpressions.Regex objAlphaCharacters = new System.Text.RegularExpressions.Regex("[^A-Z|^a-z|^ |^\t]");
+            System.Text.RegularExpressions.Regex objAlphaCharacters = new System.Text.RegularExpressions.Regex("[^A-Za-z \t]");
 
             if (objAlphaCharacters.IsMatch(textBoxControl.Text.Trim()))
             {

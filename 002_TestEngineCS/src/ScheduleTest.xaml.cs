@@ -71,6 +71,7 @@ namespace TestEngineCS
                 cbStudentId.Items.Add(temp);
 
             }
+            con.Close();
         }
 
         private string GetTest(string tableName)
@@ -211,6 +212,7 @@ namespace TestEngineCS
                         {
                             System.Windows.MessageBox.Show("You cannot schedule more than 1 test for the student on the same day", "Schedule Test Error", MessageBoxButton.OK, MessageBoxImage.Hand);
                             dpTestDate.Focus();
+                            con.Close();
                             return;
                         }
 
@@ -227,6 +229,7 @@ namespace TestEngineCS
                         {
                             System.Windows.MessageBox.Show("The test for the given student and the given subject is already scheduled", "Schedule Test Error", MessageBoxButton.OK, MessageBoxImage.Hand);
                             dpTestDate.Focus();
+                            con.Close();
                             return;
                         }
 
@@ -241,6 +244,7 @@ namespace TestEngineCS
                 {
                     System.Windows.MessageBox.Show(ex.Message, "Schedule Test Error", MessageBoxButton.OK, MessageBoxImage.Hand);
                     cbSelectTest.Focus();
+                    con.Close();
                     return;
                 }
 

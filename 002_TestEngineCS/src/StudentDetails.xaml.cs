@@ -95,6 +95,7 @@ namespace TestEngineCS
             }
 
 
+            con.Close();
             
         }
         

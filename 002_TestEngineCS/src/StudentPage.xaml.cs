@@ -106,6 +106,7 @@ namespace TestEngineCS
                     if (testDate == today)
                     {
                         testTable = allrows[0][2].ToString();
+                        testCode = txtTestCode.Text.Trim();
                         runStartTest.Text = GetTest(testTable);
                     }
                     else
@@ -129,7 +130,6 @@ namespace TestEngineCS
 
         private void runStartTest_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            testCode = txtTestCode.Text.Trim();
             StartTest startTest = new StartTest();
             startTest.Show();
             Close();

@@ -129,6 +129,7 @@ namespace TestEngineCS {
                 lbQuestions.Items.Add(r1[1]);
             }
             con.Close();
+            lbQuestions.SelectedIndex = TrackIndex;
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
@@ -244,7 +245,7 @@ namespace TestEngineCS {
 
                 TableRowToDelete = idx;
                 TrackIndex = idx;
-                QuestionId = System.Convert.ToInt16(r1[0]);
+                QuestionId = System.Convert.ToInt32(r1[0]);
             }
             catch (Exception)
             {
@@ -332,6 +333,11 @@ namespace TestEngineCS {
 
         private void btnEdit_Click(object sender, RoutedEventArgs e)
         {
+            if (tableName != null && lbQuestions.SelectedIndex == -1)
+            {
+                MessageBox.Show("There is no question of this subject to edit", "Edit Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
             if(rbAsp.IsChecked == true)
             {
                 rbCpp.Visibility = Visibility.Hidden;

@@ -8,7 +8,7 @@ namespace TestEngineCS
     public partial class StartTest : Window
     {
         /// <summary>
-        /// The connection is opened on load and this form never closes it.
+        /// The connection is opened on load and closed once the five rows are drawn.
         /// </summary>
         SqlConnection con = new SqlConnection("Data Source=(local);Initial Catalog=TestEnginedb;Integrated Security=True");
         SqlDataAdapter adp;
@@ -200,12 +200,12 @@ namespace TestEngineCS
                         }
                         else
                         {
-                            // This is reached at 00:00:00. The timer is stopped before scoring so
-                            // that no later tick runs against a closed window.
+                            // This is reached at 00:00:00. The timer is stopped before the message
+                            // box, which pumps messages, so that no later tick shows it again or scores.
+                            MyTimer.Stop();
                             MessageBox.Show("Your Time has Expired"
                                 + Environment.NewLine + "Click The OK button to see your score",
                                 "End Test", MessageBoxButton.OK, MessageBoxImage.Error);
-                            MyTimer.Stop();
                             endMyTest();
                         }
                     }
@@ -431,6 +431,7 @@ namespace TestEngineCS
             // previous load.
             ds.Clear();
             adp.Fill(ds, t);
+            con.Close();
 
             alltables = ds.Tables;
             MyTable = alltables[t];
@@ -491,6 +492,7 @@ namespace TestEngineCS
             ViewStatus[currentPage] = true;
             SetBookmarkStatus();
             currentPage = currentPage - 1;
+            ViewStatus[currentPage] = true;
 
 
             btnNext.IsEnabled = true;
@@ -561,6 +563,7 @@ namespace TestEngineCS
             }
             else if (ViewStatus[currentPage] == true)
                 ConditionalUncheck();
+            ViewStatus[currentPage] = true;
 
             cbBookmark.IsChecked = isBookmarked[currentPage];
         }
@@ -725,7 +728,8 @@ namespace TestEngineCS
                 return;
 
             }
-            else
+            // When the time ran out while this box was open, the expiry path has already scored.
+            else if (MyTimer.IsEnabled)
             {
                 // Stops the countdown first, so the expiry path cannot score a second time.
                 MyTimer.Stop();
