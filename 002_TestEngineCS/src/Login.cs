@@ -1,21 +1,8 @@
 using System;
 using System.Windows;
-using System.Windows.Automation;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
-using System.Windows.Ink;
-using System.Windows.Markup;
-using System.Windows.Media.Animation;
-using System.Windows.Media.Effects;
-using System.Windows.Media.Media3D;
-using System.Windows.Media.TextFormatting;
-using TestEngineCS;
-
 
 namespace TestEngineCS {
-    /// <summary>
-    /// Login
-    /// </summary>
     public partial class Login : System.Windows.Window {
 
         public static string StudentName; // This will carry the name of the logged in Student.
@@ -25,9 +12,6 @@ namespace TestEngineCS {
         private System.Data.DataSet ds = new System.Data.DataSet();
         private System.Data.SqlClient.SqlDataAdapter adp;
         
-        /// <summary>
-        /// Login
-        /// </summary>
         public Login() {
             InitializeComponent();
         }

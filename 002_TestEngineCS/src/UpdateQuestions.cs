@@ -1,21 +1,8 @@
 using System;
 using System.Windows;
-using System.Windows.Automation;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
-using System.Windows.Ink;
-using System.Windows.Markup;
-using System.Windows.Media.Animation;
-using System.Windows.Media.Effects;
-using System.Windows.Media.Media3D;
-using System.Windows.Media.TextFormatting;
-using TestEngineCS;
-
 
 namespace TestEngineCS {
-    /// <summary>
-    /// UpdateQuestions
-    /// </summary>
     public partial class UpdateQuestions : System.Windows.Window {
         
         private System.Data.SqlClient.SqlConnection con = new System.Data.SqlClient.SqlConnection("Data Source=(local);Initial Catalog=TestEnginedb;Integrated Security=True");
@@ -31,19 +18,16 @@ namespace TestEngineCS {
         
         private string tableName = null;
         
-        private System.Int32 TableRowToDelete = 0;
+        private int TableRowToDelete = 0;
         
-        private System.Int32 QuestionId = 0;
+        private int QuestionId = 0;
         
-        private System.Int32 TrackIndex = 0;
+        private int TrackIndex = 0;
 
-        private static System.Int32 ItemSelected;
+        private static int ItemSelected;
 
         public static string tableSelected = null;
         
-        /// <summary>
-        /// UpdateQuestions
-        /// </summary>
         public UpdateQuestions() {
             InitializeComponent();
         }
