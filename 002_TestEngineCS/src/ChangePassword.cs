@@ -75,14 +75,12 @@ namespace TestEngineCS
                 
                 DataTable dt = null;  // Object for DataTable to be used for extracting data from the DataSet
                 DataRowCollection row = null;  // Object for extracting data from DataTable
-                DataRow row1 = null;  // Object for extracting data from the DataRow
 
                 string CurrentPassword = null;
                 string NewPassword = null;
 
                 dt = DatabaseSet.Tables["LoginInfo"]; // Extracting data from the DataSet. The table LoginInfo is assigned to dt
                 row = dt.Rows; // Assigning each row of the table to row
-                row1 = row[0]; // Considering only the first row
                 CurrentPassword = row[0][1].ToString(); // Retrieving the Value
                 NewPassword = pbNewPassword.Password;
 

@@ -26,25 +26,21 @@ namespace TestEngineCS {
             adp = new System.Data.SqlClient.SqlDataAdapter("Select * from LoginInfo", con);
             adp.Fill(ds, "LoginInfo");
 
-            System.Data.DataTableCollection alltables = null;
             System.Data.DataTable SelectedTable = null;
             System.Data.DataRowCollection allrows = null;
-            System.Data.DataRow r1 = null;
 
             String adminUsername = null;
             String adminPassword = null;
 
-            alltables = ds.Tables;
             SelectedTable = ds.Tables["LoginInfo"];
             allrows = SelectedTable.Rows;
-            r1 = allrows[0];
 
             adminUsername = allrows[0][0].ToString();
             adminPassword = allrows[0][1].ToString();
 
             con.Close();
 
-            if (txtUsername.Text == adminUsername.ToString() && pbPassword.Password == adminPassword.ToString())
+            if (txtUsername.Text == adminUsername && pbPassword.Password == adminPassword)
             {
                 Window1 Win1 = new Window1();
                 Win1.Show();
@@ -71,11 +67,9 @@ namespace TestEngineCS {
             adp.SelectCommand.Parameters.AddWithValue("@StudPassword", pbPassword.Password.Trim());
             adp.Fill(ds, "StudentInfo");
 
-            System.Data.DataTableCollection alltables = null;
             System.Data.DataTable SelectedTable = null;
             System.Data.DataRowCollection allrows = null;
 
-            alltables = ds.Tables;
             SelectedTable = ds.Tables["StudentInfo"];
             allrows = SelectedTable.Rows;
 

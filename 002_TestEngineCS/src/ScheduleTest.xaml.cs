@@ -52,11 +52,9 @@ namespace TestEngineCS
             adp = new SqlDataAdapter("Select * from StudentInfo", con);
             ds.Clear();
             adp.Fill(ds, "StudentInfo");
-            DataTableCollection alltables = null;
             DataTable StudentTable = null;
             DataRowCollection allrows = null;
             DataRow eachrow = null;
-            alltables = ds.Tables;
             StudentTable = ds.Tables["StudentInfo"];
             allrows = StudentTable.Rows;
 
@@ -104,11 +102,9 @@ namespace TestEngineCS
             DataSet myMarkSet = new DataSet();
             myMarkSet.Clear();
             marksAdapter.Fill(myMarkSet, "Marks");
-            DataTableCollection alltables = null;
             DataTable marksTable = null;
             DataRowCollection allMarks = null;
             DataRow eachMarksRow = null;
-            alltables = myMarkSet.Tables;
             marksTable = myMarkSet.Tables["Marks"];
             allMarks = marksTable.Rows;
             int MarkTableLength= allMarks.Count;

@@ -14,7 +14,6 @@ namespace TestEngineCS
         SqlConnection con = new SqlConnection(@"Data Source=(local);Initial Catalog=TestEnginedb;Integrated Security=True");
         SqlDataAdapter adp;
         System.Data.DataSet ds = new System.Data.DataSet();
-        System.Data.DataTableCollection alltables = null;
         System.Data.DataTable MarksTable = null;
         System.Data.DataRowCollection allrows = null;
 
@@ -73,7 +72,6 @@ namespace TestEngineCS
             adp.SelectCommand.Parameters.AddWithValue("@StudId", txtStudentId.Text.Trim());
             ds.Clear();
             adp.Fill(ds, "Marks");
-            alltables = ds.Tables;
             MarksTable = ds.Tables["Marks"];
             allrows = MarksTable.Rows;
 

@@ -17,7 +17,6 @@ namespace TestEngineCS
         private SqlDataAdapter adp;
         private SqlConnection con = new SqlConnection("Data Source=(local);Initial Catalog=TestEnginedb;Integrated Security=True");
         private DataSet ds = new DataSet();
-        private DataTableCollection alltables = null;
         private DataTable ScheduleTable = null;
         private DataRowCollection allrows = null;
 
@@ -86,14 +85,10 @@ namespace TestEngineCS
                     con.Open();
                 }
                 adp = new SqlDataAdapter("Select * from ScheduleTest where StudId=@StudId and TestCode = @TestCode", con);
-                adp.SelectCommand.Parameters.AddWithValue("@StudId", (object)Sid ?? string.Empty);
+                adp.SelectCommand.Parameters.AddWithValue("@StudId", Sid ?? string.Empty);
                 adp.SelectCommand.Parameters.AddWithValue("@TestCode", txtTestCode.Text.Trim());
                 ds.Clear();
                 adp.Fill(ds, "ScheduleTest");
-                alltables = null;
-                ScheduleTable = null;
-                allrows = null;
-                alltables = ds.Tables;
                 ScheduleTable = ds.Tables["ScheduleTest"];
                 allrows = ScheduleTable.Rows;
                 int rowCount = allrows.Count;
@@ -154,13 +149,9 @@ namespace TestEngineCS
             btnSave.Visibility = Visibility.Hidden;
 
             adp = new SqlDataAdapter("Select * from ScheduleTest where StudId=@StudId", con);
-            adp.SelectCommand.Parameters.AddWithValue("@StudId", (object)Sid ?? string.Empty);
+            adp.SelectCommand.Parameters.AddWithValue("@StudId", Sid ?? string.Empty);
             ds.Clear();
             adp.Fill(ds, "ScheduleTest");
-            alltables = null;
-            ScheduleTable = null;
-            allrows = null;
-            alltables = ds.Tables;
             ScheduleTable = ds.Tables["ScheduleTest"];
             allrows = ScheduleTable.Rows;
             int rowCount = allrows.Count;
@@ -225,7 +216,7 @@ namespace TestEngineCS
                     con.Open();
                 }
                 adp = new SqlDataAdapter("Select * from StudentInfo where StudId=@StudId", con);
-                adp.SelectCommand.Parameters.AddWithValue("@StudId", (object)Sid ?? string.Empty);
+                adp.SelectCommand.Parameters.AddWithValue("@StudId", Sid ?? string.Empty);
                 SqlCommandBuilder builder = new SqlCommandBuilder(adp);
                 ds.Clear();
                 adp.Fill(ds, "StudentInfo");

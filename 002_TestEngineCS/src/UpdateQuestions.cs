@@ -18,8 +18,6 @@ namespace TestEngineCS {
         
         private string tableName = null;
         
-        private int TableRowToDelete = 0;
-        
         private int QuestionId = 0;
         
         private int TrackIndex = 0;
@@ -227,7 +225,6 @@ namespace TestEngineCS {
                 txt4.Text = r1[5].ToString();
                 txtCorrectOption.Text = r1[6].ToString();
 
-                TableRowToDelete = idx;
                 TrackIndex = idx;
                 QuestionId = System.Convert.ToInt32(r1[0]);
             }
