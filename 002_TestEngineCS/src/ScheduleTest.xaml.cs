@@ -200,11 +200,11 @@ namespace TestEngineCS
                 }
                 for (int i = 0; i < ScheduleTestTable.Rows.Count; i++)
                 {
-                    string puppyId = ScheduleTestTable.Rows[i][1].ToString();
-                    if (StudentId == puppyId)
+                    string scheduledStudentId = ScheduleTestTable.Rows[i][1].ToString();
+                    if (StudentId == scheduledStudentId)
                     {
-                        string puppyDate = ScheduleTestTable.Rows[i][3].ToString();
-                        if (dpTestDate.Text.Trim() == puppyDate)
+                        string scheduledDate = ScheduleTestTable.Rows[i][3].ToString();
+                        if (dpTestDate.Text.Trim() == scheduledDate)
                         {
                             System.Windows.MessageBox.Show("You cannot schedule more than 1 test for the student on the same day", "Schedule Test Error", MessageBoxButton.OK, MessageBoxImage.Hand);
                             dpTestDate.Focus();
@@ -217,11 +217,11 @@ namespace TestEngineCS
 
                 for (int i = 0; i < ScheduleTestTable.Rows.Count; i++)
                 {
-                    string puppyId = ScheduleTestTable.Rows[i][1].ToString();
-                    if (StudentId == puppyId)
+                    string scheduledStudentId = ScheduleTestTable.Rows[i][1].ToString();
+                    if (StudentId == scheduledStudentId)
                     {
-                        string puppytest = ScheduleTestTable.Rows[i][2].ToString();
-                        if (MytableName == puppytest)
+                        string scheduledTest = ScheduleTestTable.Rows[i][2].ToString();
+                        if (MytableName == scheduledTest)
                         {
                             System.Windows.MessageBox.Show("The test for the given student and the given subject is already scheduled", "Schedule Test Error", MessageBoxButton.OK, MessageBoxImage.Hand);
                             dpTestDate.Focus();

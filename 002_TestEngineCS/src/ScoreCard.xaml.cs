@@ -41,7 +41,7 @@ namespace TestEngineCS
             }
             return myTest;
         }
-        private void Window1_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             MessageBoxResult result = System.Windows.MessageBox.Show("Are you sure and want to close your score card", "Close score card", MessageBoxButton.YesNo, MessageBoxImage.Question);
             if (result == MessageBoxResult.Yes)
@@ -54,7 +54,7 @@ namespace TestEngineCS
                 e.Cancel = true;
             }
         }
-        private void Window1_Loaded(object sender, RoutedEventArgs e)
+        private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             tbStudentDetail.Text = "Welcome " + StudentPage.Sname + Environment.NewLine + "Student ID: " + StudentPage.Sid + Environment.NewLine + "Here is your score card";
 
@@ -68,11 +68,11 @@ namespace TestEngineCS
             }
             if (attempted == 0)
             {
-                BarAttemped.Height = 5;
+                BarAttempted.Height = 5;
             }
             else
             {
-                BarAttemped.Height = (attempted * 30);
+                BarAttempted.Height = (attempted * 30);
             }
             if(attempted-Score==0)
             {
@@ -99,7 +99,7 @@ namespace TestEngineCS
 
             }
     
-            lblMerksDescp.Content = "You Scored " + pbScore.Value.ToString() + "%";
+            lblMarksDescription.Content = "You Scored " + pbScore.Value.ToString() + "%";
             SqlConnection con = new SqlConnection(@"Data Source=(local);Initial Catalog=TestEnginedb;Integrated Security=True");
             con.Open();
             SqlDataAdapter adp = null;
@@ -149,13 +149,13 @@ namespace TestEngineCS
             popupTotalQuestion.IsOpen = false;
         }
 
-        private void BarAttemped_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
+        private void BarAttempted_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
         {
             popupAttemptedQuestion.IsOpen = true;
             tbPopupAttemptedQuestion.Text = "The number of questions you attempted are: "+attempted.ToString();
         }
 
-        private void BarAttemped_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
+        private void BarAttempted_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
 
             popupAttemptedQuestion.IsOpen = false;

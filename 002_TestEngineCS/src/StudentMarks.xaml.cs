@@ -75,11 +75,11 @@ namespace TestEngineCS
             MarksTable = ds.Tables["Marks"];
             allrows = MarksTable.Rows;
 
-            int noofectest = allrows.Count;
+            int noOfTests = allrows.Count;
 
             con.Close();
 
-            if (noofectest == 0)
+            if (noOfTests == 0)
             {
                 MessageBox.Show("No Record Found for the given student" + Environment.NewLine + "Please check the student Id and try again", "No Record found", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 txtStudentId.Focus();
@@ -88,7 +88,7 @@ namespace TestEngineCS
 
             cbSelectTest.Items.Clear();
 
-            for (int i = 0; i < noofectest; i++)
+            for (int i = 0; i < noOfTests; i++)
             {
                 cbSelectTest.Items.Add(MarksTable.Rows[i][2]);
             }
@@ -110,12 +110,12 @@ namespace TestEngineCS
                 return;
             }
 
-            System.Data.DataRow individialrow;
-            individialrow = allrows[cbSelectTest.SelectedIndex];
+            System.Data.DataRow individualRow;
+            individualRow = allrows[cbSelectTest.SelectedIndex];
 
-            txtTestCode.Text = individialrow[1].ToString();
-            txtTestDate.Text = individialrow[3].ToString();
-            txtTestMarks.Text = individialrow[4].ToString();
+            txtTestCode.Text = individualRow[1].ToString();
+            txtTestDate.Text = individualRow[3].ToString();
+            txtTestMarks.Text = individualRow[4].ToString();
         }
     }
 }

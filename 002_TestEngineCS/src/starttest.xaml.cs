@@ -396,7 +396,7 @@ namespace TestEngineCS
             lblHead.Visibility = Visibility.Hidden;
             lblQuestion.Visibility = Visibility.Hidden;
             lblYourAnswer.Visibility = Visibility.Hidden;
-            lblBoookmarkStatus.Visibility = Visibility.Hidden;
+            lblBookmarkStatus.Visibility = Visibility.Hidden;
             tbQ1.Visibility = Visibility.Hidden;
             tbQ2.Visibility = Visibility.Hidden;
             tbQ3.Visibility = Visibility.Hidden;
@@ -420,7 +420,7 @@ namespace TestEngineCS
         /// Expects StudentPage.testTable to be set before this window opens. It also expects the
         /// table to hold at least five rows, because the review page reads rows 0 to 4 directly.
         /// </summary>
-        private void Window1_Loaded(object sender, RoutedEventArgs e)
+        private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             con.Open();
             string t = StudentPage.testTable;
@@ -591,7 +591,7 @@ namespace TestEngineCS
             lblHead.Visibility = Visibility.Visible;
             lblQuestion.Visibility = Visibility.Visible;
             lblYourAnswer.Visibility = Visibility.Visible;
-            lblBoookmarkStatus.Visibility = Visibility.Visible;
+            lblBookmarkStatus.Visibility = Visibility.Visible;
             tbQ1.Visibility = Visibility.Visible;
             tbQ2.Visibility = Visibility.Visible;
             tbQ3.Visibility = Visibility.Visible;
